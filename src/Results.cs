@@ -116,12 +116,12 @@ public class Results : MonoBehaviour {
 			GameObject.Find("playerScore").GetComponent<tk2dTextMesh>().text = "Total Score: "+(CheckClick.solChecked-CheckClick.penaltyPoints)+" points";
 			unlockAchievementTraining();
 			checkAchievements();
-			// These compare raw solChecked, not the total, and need the exact negative value.
-			if(CheckClick.solChecked == -300){
+			// These compare the total, points minus penalties, and need the exact negative value.
+			if(CheckClick.solChecked-CheckClick.penaltyPoints == -300){
 				unlockAchievementOuch();
-			}else if(CheckClick.solChecked == -500){
+			}else if(CheckClick.solChecked-CheckClick.penaltyPoints == -500){
 				unlockAchievementDoubleOuch();
-			}else if(CheckClick.solChecked == -800){
+			}else if(CheckClick.solChecked-CheckClick.penaltyPoints == -800){
 				unlockAchievementTripleOuch();
 			}
 		}else if(Application.loadedLevelName.Equals("MultiPlayer")){

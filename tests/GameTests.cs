@@ -103,6 +103,24 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void singlePlayerOuchAchievementsFollowTheNegativeTotal(){
+		Levels.load("SinglePlayer");
+		foreach(int cell in cells(false).Take(3)){
+			click(cell);
+		}
+		Levels.wait(60);
+		Assert.True(reported("progress YOUR_ACHIEVEMENT_OUCH_ID 100"));
+		PlayGamesPlatform.Instance.reports.Clear();
+		Levels.press("GameManager", "restartScene");
+		foreach(int cell in cells(false).Take(5)){
+			click(cell);
+		}
+		Levels.wait(60);
+		Assert.True(reported("progress YOUR_ACHIEVEMENT_DOUBLE_OUCH_ID 100"));
+		Assert.False(reported("progress YOUR_ACHIEVEMENT_OUCH_ID 100"));
+	}
+
+	[Fact]
 	public void superChallengeEndsAtTheFifthWrongClickAndPostsThePointsOnce(){
 		Levels.load("SuperChallenge");
 		Assert.Equal("Attempts: 5", text("playerPenalty"));
