@@ -155,15 +155,14 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	protected void calcANDSolutions(int n1, int n2){
-		// Despite the name this is the product; every multiple of n1*n2 is a multiple of both,
-		// e.g. 2*3=6 gives 6 to 60.
-		int sum = n1*n2;
+		// Every multiple of n1*n2 is a multiple of both, e.g. 2*3=6 gives 6 to 60.
+		int product = n1*n2;
 		solutions = new int[nSolutions];
 		int sol;
 		for(int i=0; i<solutions.Length;){
 			// Draws multipliers 1 to 10, so there are 10 distinct values and 5 unique ones can
 			// always be found.
-			sol = sum*UnityEngine.Random.Range(1,11);
+			sol = product*UnityEngine.Random.Range(1,11);
 			if(!contains(solutions,sol)){
 				solutions[i] = sol;
 				i++;
