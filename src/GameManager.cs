@@ -87,24 +87,24 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	private void fillEmptyCells(int n1, int n2){
-		int temp;
+		int decoy;
 		for(int i=0; i<arrayMultiples.Length;){
 			if(arrayMultiples[i].GetComponentInChildren<tk2dTextMesh>().text.Equals("0")){
 				// Decoys range from 1 to 300; for AND a decoy must not be a multiple of both
 				// numbers, e.g. n1=2, n2=3 rejects 6, 12, 18.
-				temp = UnityEngine.Random.Range(1,301);
+				decoy = UnityEngine.Random.Range(1,301);
 				if(labelAndOr.Equals("AND")){
-					if(!contains(arrayMultiples, temp)){
-						if(!((temp % n2 == 0) && (temp % n1 ==0))){
-							arrayMultiples[i].GetComponentInChildren<tk2dTextMesh>().text = (temp).ToString();
+					if(!contains(arrayMultiples, decoy)){
+						if(!((decoy % n2 == 0) && (decoy % n1 ==0))){
+							arrayMultiples[i].GetComponentInChildren<tk2dTextMesh>().text = decoy.ToString();
 							i++;
 						}
 					}
 				}else{
 					// For OR a decoy must be a multiple of neither number, e.g. n1=2, n2=3 allows
 					// 5, 7, 25 only.
-					if(!contains(arrayMultiples, temp) && !(temp % n2 == 0) && !(temp % n1 ==0)){
-						arrayMultiples[i].GetComponentInChildren<tk2dTextMesh>().text = (temp).ToString();
+					if(!contains(arrayMultiples, decoy) && !(decoy % n2 == 0) && !(decoy % n1 ==0)){
+						arrayMultiples[i].GetComponentInChildren<tk2dTextMesh>().text = decoy.ToString();
 						i++;
 					}
 				}
