@@ -130,8 +130,8 @@ public class Results : MonoBehaviour {
 			GameObject.Find("playerTotalPenalties").GetComponent<tk2dTextMesh>().text = "Penalties: "+(CheckClick.penaltyPoints);
 			GameObject.Find("otherTotalPoints").GetComponent<tk2dTextMesh>().text = "Points: "+(GetComponent<FinalData>().getOtherTotalPoints());
 			GameObject.Find("otherTotalPenalties").GetComponent<tk2dTextMesh>().text = "Penalties: "+(GetComponent<FinalData>().getOtherTotalPenalties());
-			GameObject.Find("playerTotal").GetComponent<tk2dTextMesh>().text = "Total: "+((CheckClick.solChecked-CheckClick.penaltyPoints));
-			GameObject.Find("otherTotal").GetComponent<tk2dTextMesh>().text = "Total: "+((GetComponent<FinalData>().getOtherTotalPoints())-(GetComponent<FinalData>().getOtherTotalPenalties()));
+			GameObject.Find("playerTotal").GetComponent<tk2dTextMesh>().text = "Total: "+(CheckClick.solChecked-CheckClick.penaltyPoints);
+			GameObject.Find("otherTotal").GetComponent<tk2dTextMesh>().text = "Total: "+(GetComponent<FinalData>().getOtherTotalPoints()-GetComponent<FinalData>().getOtherTotalPenalties());
 			
 			List<Participant> participants = MultiplayerController.getParticipantsList();
 			string myName = MultiplayerController.getMeAsParticipant().DisplayName;
@@ -146,13 +146,13 @@ public class Results : MonoBehaviour {
 
 			// Both sides compare points minus penalties; the opponent values come from FinalData
 			// on this object.
-			if(CheckClick.solChecked-CheckClick.penaltyPoints > (GetComponent<FinalData>().getOtherTotalPoints())-(GetComponent<FinalData>().getOtherTotalPenalties())){
+			if(CheckClick.solChecked-CheckClick.penaltyPoints > GetComponent<FinalData>().getOtherTotalPoints()-GetComponent<FinalData>().getOtherTotalPenalties()){
 				GameObject.Find("winOrLose").GetComponent<tk2dTextMesh>().text = "YOU WIN!";
 				GameObject.Find("winOrLose").GetComponent<tk2dTextMesh>().color = Color.green;
-			}else if(CheckClick.solChecked-CheckClick.penaltyPoints < (GetComponent<FinalData>().getOtherTotalPoints())-(GetComponent<FinalData>().getOtherTotalPenalties())){
+			}else if(CheckClick.solChecked-CheckClick.penaltyPoints < GetComponent<FinalData>().getOtherTotalPoints()-GetComponent<FinalData>().getOtherTotalPenalties()){
 				GameObject.Find("winOrLose").GetComponent<tk2dTextMesh>().text = "YOU LOSE!";
 				GameObject.Find("winOrLose").GetComponent<tk2dTextMesh>().color = Color.red;
-			}else if(CheckClick.solChecked-CheckClick.penaltyPoints == (GetComponent<FinalData>().getOtherTotalPoints())-(GetComponent<FinalData>().getOtherTotalPenalties())){
+			}else if(CheckClick.solChecked-CheckClick.penaltyPoints == GetComponent<FinalData>().getOtherTotalPoints()-GetComponent<FinalData>().getOtherTotalPenalties()){
 				unlockAchievementTie();
 				// On a tie the win/lose label is hidden instead of showing text.
 				GameObject.Find("winOrLose").SetActive(false);
